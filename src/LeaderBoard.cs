@@ -266,9 +266,9 @@ public class LeaderBoard : MonoBehaviour {
 		
 		string id = FB.UserId;
 		string value = string.Empty;
-		// If the user isn't found, myIndex stays 0 and value stays empty, so the parsed score is
+		// If the user isn't found, myIndex stays -1 and value stays empty, so the parsed score is
 		// 0.
-		int myIndex = 0;
+		int myIndex = -1;
 		int myScore = PlayerPrefs.GetInt("BestScore",0);
 		
 		for(int i=0;i<friendsData.Count;i++)
@@ -295,7 +295,7 @@ public class LeaderBoard : MonoBehaviour {
 			FacebookInit.Instance.sendScores(myScore);
 			// The list is updated locally and re-sorted so the user's new place shows without
 			// fetching again.
-			friendsData[myIndex].setFriendScore(myScore.ToString());
+			if (myIndex >= 0) friendsData[myIndex].setFriendScore(myScore.ToString());
 			sortFriendsList();
 			
 			for(int i=0;i<friendsData.Count;i++)
