@@ -61,7 +61,8 @@ public static class Host
     }
 
     /// <summary>
-    /// One frame: Start for new scripts, FixedUpdate, Update, coroutines, OnGUI, then a level load.
+    /// One frame: Start for new scripts, FixedUpdate, Update, coroutines, OnGUI; a level asked for
+    /// then loads and runs its first frame.
     /// </summary>
     public static void Frame()
     {
@@ -76,7 +77,9 @@ public static class Host
         GUI.drawn.Clear();
         foreach (MonoBehaviour script in Scripts()) if (script.live) script.Send("OnGUI");
         GUI.clicked = null;
+        if (Application.levelToLoad == null) return;
         Application.LoadPending();
+        Frame();
     }
 
     static List<MonoBehaviour> Scripts() => GameObject.all.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();

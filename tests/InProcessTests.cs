@@ -36,7 +36,7 @@ public class InProcessTests
         GoogleMobileAdsDemoScript.Instance.ShowIntersitial();
         Host.Frame();
         Assert.Contains("ad network: interstitial ca-app-pub-0000000000000000/1111111111 requested", output.ToString());
-        Assert.EndsWith("ad network: interstitial opened\nHandleInterstitialClosing event received\nad network: interstitial closed\nscene 0 loaded\n", output.ToString());
+        Assert.Contains("ad network: interstitial opened\nHandleInterstitialClosing event received\nad network: interstitial closed\nscene 0 loaded\n", output.ToString());
         Assert.Equal(0, Application.loadedLevel);
     }
 

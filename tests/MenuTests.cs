@@ -87,7 +87,7 @@ public class MenuTests : IDisposable
         Assert.Contains("gui button \"Main Menu\"", shown[0]);
         Assert.Contains("gui scroll view at 200 of 640", shown[1]);
         Assert.Single(output.Split("banner hidden").Skip(1));
-        Assert.EndsWith("> button Main Menu\nscene 0 loaded\nquit\n", output);
+        Assert.Contains("> button Main Menu\nscene 0 loaded\n", output);
     }
 
     [Fact]
