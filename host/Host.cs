@@ -68,21 +68,19 @@ public static class Host
     {
         Time.frameCount++;
         Time.now += Time.deltaTime;
-        foreach (MonoBehaviour script in Scripts())
+        foreach (MonoBehaviour script in MonoBehaviour.Active())
             if (!script.started && script.live) { script.started = true; script.Send("Start"); }
         foreach (string message in new[] { "FixedUpdate", "Update" })
-            foreach (MonoBehaviour script in Scripts()) if (script.live) script.Send(message);
+            foreach (MonoBehaviour script in MonoBehaviour.Active()) if (script.live) script.Send(message);
         Input.pressed = KeyCode.None;
-        foreach (MonoBehaviour script in Scripts()) script.StepCoroutines();
+        foreach (MonoBehaviour script in MonoBehaviour.Active()) script.StepCoroutines();
         GUI.drawn.Clear();
-        foreach (MonoBehaviour script in Scripts()) if (script.live) script.Send("OnGUI");
+        foreach (MonoBehaviour script in MonoBehaviour.Active()) if (script.live) script.Send("OnGUI");
         GUI.clicked = null;
         if (Application.levelToLoad == null) return;
         Application.LoadPending();
         Frame();
     }
-
-    static List<MonoBehaviour> Scripts() => GameObject.all.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 
     public static GameObject Find(string name) => GameObject.all.Where(go => go.name == name || Path(go) == name).OrderBy(go => !go.activeInHierarchy).FirstOrDefault();
 
@@ -95,9 +93,11 @@ public static class Host
     {
         GameObject go = Find(name);
         if (go == null || !go.activeInHierarchy) { Console.WriteLine("nothing named " + name + " is shown"); return; }
-        if (!(go.GetComponent<BoxCollider>()?.enabled ?? go.GetComponent<BoxCollider2D>()?.enabled ?? false)) { Console.WriteLine(name + " can't be tapped"); return; }
+        if (!(ColliderOn(go) ?? false)) { Console.WriteLine(name + " can't be tapped"); return; }
         foreach (MonoBehaviour script in go.components.OfType<MonoBehaviour>().ToList()) script.Send("OnMouseUpAsButton");
     }
+
+    static bool? ColliderOn(GameObject go) => go.GetComponent<BoxCollider>()?.enabled ?? go.GetComponent<BoxCollider2D>()?.enabled;
 
     static void Show()
     {
@@ -113,7 +113,7 @@ public static class Host
             if (mesh != null) line.Append(" texture " + mesh.material.mainTexture?.name);
             TextMesh text = go.GetComponent<TextMesh>();
             if (text != null) line.Append(" text \"" + text.text + "\"");
-            bool? collider = go.GetComponent<BoxCollider>()?.enabled ?? go.GetComponent<BoxCollider2D>()?.enabled;
+            bool? collider = ColliderOn(go);
             if (collider != null) line.Append(collider.Value ? " collider on" : " collider off");
             Console.WriteLine(line);
         }

@@ -159,6 +159,8 @@ namespace UnityEngine
 
         internal bool live => !gameObject.destroyed && gameObject.activeInHierarchy;
 
+        internal static List<MonoBehaviour> Active() => GameObject.all.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
+
         public static void print(object message) => Debug.Log(message);
 
         internal void Enable()

@@ -34,8 +34,7 @@ namespace UnityEngine
         {
             if (quitting) return;
             quitting = true;
-            foreach (MonoBehaviour script in GameObject.all.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList())
-                script.Send("OnApplicationQuit");
+            foreach (MonoBehaviour script in MonoBehaviour.Active()) script.Send("OnApplicationQuit");
             Debug.Log("quit");
         }
 
