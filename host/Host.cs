@@ -29,7 +29,12 @@ public static class Host
     public static void Start()
     {
         Application.buildScene = Build;
-        Application.LoadLevel(0);
+        Load(0);
+    }
+
+    static void Load(int level)
+    {
+        Application.LoadLevel(level);
         Application.LoadPending();
         Frame();
     }
@@ -49,10 +54,8 @@ public static class Host
                 break;
             case "load":
                 int level = int.Parse(argument);
-                if (level < 0 || level > AboutScene) { Console.WriteLine("no scene " + level); break; }
-                Application.LoadLevel(level);
-                Application.LoadPending();
-                Frame();
+                if (level < 0 || level > AboutScene) Console.WriteLine("no scene " + level);
+                else Load(level);
                 break;
             case "show": Show(); break;
             case "quit": Application.Quit(); break;
