@@ -51,7 +51,11 @@ namespace Facebook
             Debug.Log("FB.Login asks for " + scope);
             Later(() => {
                 bool hasAccount = State["account"] != null;
-                if (hasAccount) Save(() => State["session"] = true);
+                if (hasAccount)
+                {
+                    State["session"] = true;
+                    Save();
+                }
                 callback(new FBResult(new JsonObject { ["is_logged_in"] = hasAccount, ["user_id"] = UserId }.ToJsonString()));
             });
         }
@@ -90,18 +94,16 @@ namespace Facebook
                 }.ToJsonString());
             if (method == HttpMethod.POST && query == "/me/scores" && IsLoggedIn && formData != null && formData.TryGetValue("score", out string score))
             {
-                Save(() => {
-                    Scores.Where(s => (string)s["id"] == UserId).ToList().ForEach(s => Scores.Remove(s));
-                    Scores.Add(new JsonObject { ["id"] = UserId, ["name"] = State["account"]["name"].DeepClone(), ["score"] = int.Parse(score) });
-                });
+                Scores.Where(s => (string)s["id"] == UserId).ToList().ForEach(s => Scores.Remove(s));
+                Scores.Add(new JsonObject { ["id"] = UserId, ["name"] = State["account"]["name"].DeepClone(), ["score"] = int.Parse(score) });
+                Save();
                 return new FBResult("true");
             }
             return new FBResult(null, "unsupported request: " + method + " " + query);
         }
 
-        static void Save(Action change)
+        static void Save()
         {
-            change();
             File.WriteAllText(path, State.ToJsonString(new System.Text.Json.JsonSerializerOptions { WriteIndented = true }));
         }
 
