@@ -162,14 +162,21 @@ public class LeaderBoard : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The score list is rebuilt from scratch on each response.
+	/// The score list is rebuilt from scratch on each response. A failed request or an answer
+	/// without a data array ends the load, so the next call asks again.
 	/// </summary>
 	private void FB_CALLBACK(FBResult result)
 	{
 		//czysc stara lsite
 		friendsData.Clear();
-		var dataL = Json.Deserialize(result.Text) as Dictionary<string,object>;
-		var listIteration  = dataL["data"] as List<object>;
+		var dataL = result.Error == null ? Json.Deserialize(result.Text) as Dictionary<string,object> : null;
+		var listIteration  = dataL != null && dataL.ContainsKey("data") ? dataL["data"] as List<object> : null;
+		if(listIteration == null)
+		{
+			isLoading = false;
+			loadingIndicator.SetActive(false);
+			return;
+		}
 		
 		for(int i=0;i<listIteration.Count;i++){
 			

@@ -63,6 +63,11 @@ public class FacebookTests : IDisposable
         shown = Player.Shown(player.Launch("wait 0.1", "tap FacebookButton", "wait 2", "show"));
         Assert.Contains("Place1 (-3, 3) text \"1.\"\nFacebook/LeaderBoard/Entry1/Photo1 (-2, 3) sprite http://graph.facebook.com/7/picture", shown[0]);
         Assert.Contains("Place6 (-3, -2) text \"6.\"\nFacebook/LeaderBoard/Entry6/Photo6 (-2, -2) sprite http://graph.facebook.com/8/picture", shown[0]);
+
+        player["facebook.json"] = """{"account":{"id":"7","name":"P7"},"session":true}""";
+        output = player.Launch("wait 0.1", "show", "tap FacebookButton");
+        Assert.DoesNotContain("Loading", Player.Shown(output)[0]);
+        Assert.Equal(2, output.Split("FB.API GET").Length - 1);
     }
 
     [Fact]

@@ -74,8 +74,8 @@ namespace Facebook
         }
 
         /// <summary>
-        /// GET /APPID/scores answers the stored scores in the Graph's form; POST /me/scores stores
-        /// the logged-in user's score; any other query is an error.
+        /// GET /APPID/scores answers the stored scores in the Graph's form, for a file that names an
+        /// app; POST /me/scores stores the logged-in user's score; any other query is an error.
         /// </summary>
         public static void API(string query, HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData = null)
         {
@@ -85,7 +85,7 @@ namespace Facebook
 
         static FBResult Answer(string query, HttpMethod method, Dictionary<string, string> formData)
         {
-            if (method == HttpMethod.GET && query == "/" + AppId + "/scores")
+            if (method == HttpMethod.GET && AppId != "" && query == "/" + AppId + "/scores")
                 return new FBResult(new JsonObject {
                     ["data"] = new JsonArray(Scores.Select(s => (JsonNode)new JsonObject {
                         ["score"] = s["score"].DeepClone(),
