@@ -53,12 +53,19 @@ public class buttonScript : MonoBehaviour {
 	}
 	
 	
+	private bool hasOrgScale = false;
+	private Vector3 orgScale;
+	
 	/// <summary>
-	/// Enlarges the button by 1.2 in x and y for 0.1 seconds, then restores the scale it had at the
-	/// start.
+	/// Enlarges the button by 1.2 in x and y for 0.1 seconds, then restores the scale it had before
+	/// its first pulse, so a tap during a pulse doesn't keep the enlarged scale.
 	/// </summary>
 	IEnumerator resizeOnClick(){
-		Vector3 orgScale = transform.localScale;
+		if(!hasOrgScale)
+		{
+			orgScale = transform.localScale;
+			hasOrgScale = true;
+		}
 		Vector3 scale = orgScale;
 		scale.x *= 1.2f;
 		scale.y *= 1.2f;
