@@ -169,20 +169,20 @@ public class LeaderBoard : MonoBehaviour {
 	{
 		//czysc stara lsite
 		friendsData.Clear();
-		var dataL = result.Error == null ? Json.Deserialize(result.Text) as Dictionary<string,object> : null;
-		var listIteration  = dataL != null && dataL.ContainsKey("data") ? dataL["data"] as List<object> : null;
-		if(listIteration == null)
+		var response = result.Error == null ? Json.Deserialize(result.Text) as Dictionary<string,object> : null;
+		var scoreList  = response != null && response.ContainsKey("data") ? response["data"] as List<object> : null;
+		if(scoreList == null)
 		{
 			isLoading = false;
 			loadingIndicator.SetActive(false);
 			return;
 		}
 		
-		for(int i=0;i<listIteration.Count;i++){
+		for(int i=0;i<scoreList.Count;i++){
 			
-			var data1 = listIteration[i] as Dictionary<string,object>;
-			var score = data1["score"];
-			var user_object = data1["user"] as Dictionary<string,object>;
+			var scoreEntry = scoreList[i] as Dictionary<string,object>;
+			var score = scoreEntry["score"];
+			var user_object = scoreEntry["user"] as Dictionary<string,object>;
 			var user_name = user_object["name"];
 			var user_id = user_object["id"];
 			
@@ -251,12 +251,12 @@ public class LeaderBoard : MonoBehaviour {
 			entry[i].SetActive(false);
 		}
 		
-		int number = 0;
+		int shownRows = 0;
 		// At most 6 rows show, e.g. 9 friends gives 6 rows and 4 friends gives 4.
 		if(friendsData.Count <= 6)
 		{
 			
-			number = friendsData.Count;
+			shownRows = friendsData.Count;
 			
 			for(int i=0; i<friendsData.Count;i++)
 			{
@@ -264,7 +264,7 @@ public class LeaderBoard : MonoBehaviour {
 			}
 		}else{
 			
-			number = 6;
+			shownRows = 6;
 			for(int i=0; i<6;i++)
 			{
 				entry[i].SetActive(true);
@@ -287,16 +287,16 @@ public class LeaderBoard : MonoBehaviour {
 			}
 		}
 		
-		int number2 =0;
-		int.TryParse(value, out number2);
+		int postedScore =0;
+		int.TryParse(value, out postedScore);
 		
 		// Keeps the local best and the posted score in step, whichever one is higher.
-		if(number2>myScore)
+		if(postedScore>myScore)
 		{
-			PlayerPrefs.SetInt("BestScore",number2);
+			PlayerPrefs.SetInt("BestScore",postedScore);
 		}
 		
-		if(myScore > number2)
+		if(myScore > postedScore)
 		{
 			//Send it to facebook
 			FacebookInit.Instance.sendScores(myScore);
@@ -322,7 +322,7 @@ public class LeaderBoard : MonoBehaviour {
 		// to 5 show the top five and the sixth row shows the user's own place.
 		if(myIndex < 5)
 		{
-			for(int i=0; i<number;i++)
+			for(int i=0; i<shownRows;i++)
 			{
 				script = entry[i].GetComponent<LeaderBoardEntry>();
 				script.setUserPlace(i+1);
@@ -331,7 +331,7 @@ public class LeaderBoard : MonoBehaviour {
 				script.setUserScore(friendsData[i].getFriendScore());
 			}
 		}else{
-			for(int i=0; i<(number-1);i++)
+			for(int i=0; i<(shownRows-1);i++)
 			{
 				script = entry[i].GetComponent<LeaderBoardEntry>();
 				script.setUserPlace(i+1);
