@@ -130,12 +130,12 @@ public class FacebookButton : MonoBehaviour {
 	{
 		if (result.Error != null)
 		{
-			SpriteRenderer go = gameObject.GetComponent<SpriteRenderer>();
-			go.sprite = fbLogo;
+			SpriteRenderer fb_image = gameObject.GetComponent<SpriteRenderer>();
+			fb_image.sprite = fbLogo;
 		}else if (!FB.IsLoggedIn)
 		{
-			SpriteRenderer go = gameObject.GetComponent<SpriteRenderer>();
-			go.sprite = fbLogo;	
+			SpriteRenderer fb_image = gameObject.GetComponent<SpriteRenderer>();
+			fb_image.sprite = fbLogo;	
 		}else{
 			
 			// Scores start loading right after login, but the board only slides in on the next
@@ -144,8 +144,8 @@ public class FacebookButton : MonoBehaviour {
 
 			FB.PublishInstall(new FacebookDelegate(PublishComplete));
 
-			SpriteRenderer go = gameObject.GetComponent<SpriteRenderer>();
-			go.sprite = podium;
+			SpriteRenderer fb_image = gameObject.GetComponent<SpriteRenderer>();
+			fb_image.sprite = podium;
 		}
 	}
 }
