@@ -44,9 +44,7 @@ public class AboutUS : MonoBehaviour {
 		
 		// Scrolls down by itself at 10 pixels per second; GUI.BeginScrollView clamps the position
 		// at the end of the text.
-		Vector2 temp = scrollPosition;
-		temp.y += 10*Time.deltaTime;
-		scrollPosition = temp;
+		scrollPosition.y += 10*Time.deltaTime;
 		
 	}
 }
