@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs that no host command reaches, played through the host inside the test process.
+/// Parts of the game that no host command reaches, played through the host inside the test process.
 /// </summary>
 public class InProcessTests
 {
